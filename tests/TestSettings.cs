@@ -1,4 +1,6 @@
 using System.Configuration;
+using System.IO;
+using Morphological.RoboMojo.BusinessLogic;
 using Xunit;
 
 // The tests share the test host's appSettings, so they run one at a time.
@@ -25,6 +27,21 @@ namespace Morphological.RoboMojo.Tests
 
 			config.Save(ConfigurationSaveMode.Modified);
 			ConfigurationManager.RefreshSection("appSettings");
+		}
+
+		/// <summary>
+		/// Configures the program's providers over a new, empty repository in a temporary folder.
+		/// </summary>
+		/// <returns>the repository's path</returns>
+		public static string UseNewRepository()
+		{
+			string xmlProvider = "Morphological.RoboMojo.DataProviderXml.XmlDataProvider, Morphological.RoboMojo.DataProviderXml";
+			Set(AppSettingKeys.IJobDataProviderKey, xmlProvider);
+			Set(AppSettingKeys.ITaskDataProviderKey, xmlProvider);
+			Set(AppSettingKeys.ITaskExecutorProvider, "Morphological.RoboMojo.TaskExecutorMSRoboCopy.RoboMojo, Morphological.RoboMojo.TaskExecutorMSRoboCopy");
+			string repository = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Jobs.xml");
+			Set(DataProviderXml.AppSettingKeys.LocationOfRepositoryXml, repository);
+			return repository;
 		}
 	}
 }
