@@ -90,7 +90,6 @@ namespace Morphological.RoboMojo.Tests
 		public void ConfigReporterGivesEveryProviderAndItsSettings()
 		{
 			string repository = TestSettings.UseNewRepository();
-			TestSettings.Set(TaskExecutorMSRoboCopy.AppSettingKeys.LocationOfRoboCopyEXE, "robocopy");
 
 			var config = ConfigReporter.GuessWhatMyConfigIs();
 
@@ -98,7 +97,7 @@ namespace Morphological.RoboMojo.Tests
 			Assert.Equal("Morphological.RoboMojo.DataProviderXml.XmlDataProvider", config["ITaskDataProvider"]);
 			Assert.Equal("Morphological.RoboMojo.TaskExecutorMSRoboCopy.RoboMojo", config["ITaskExecutorProvider"]);
 			Assert.Equal(repository, config["LocationOfRepositoryXml"]);
-			Assert.Equal("robocopy", config["LocationOfRoboCopyEXE"]);
+			Assert.EndsWith("stubs/robocopy", config["LocationOfRoboCopyEXE"]);
 		}
 
 		private static string Describe(TaskInfo task)

@@ -5,6 +5,7 @@ namespace Morphological.RoboMojo.Tests
 	using System.Diagnostics;
 	using System.IO;
 	using Morphological.RoboMojo.BusinessLogic;
+	using Morphological.RoboMojo.Common.Info;
 	using Xunit;
 
 	public class RoboMojoCMDTests
@@ -29,6 +30,34 @@ namespace Morphological.RoboMojo.Tests
 			Assert.Contains("ITaskExecutorProvider =" + Environment.NewLine + "\tMorphological.RoboMojo.TaskExecutorMSRoboCopy.RoboMojo", config);
 			Assert.Contains("LocationOfRepositoryXml =" + Environment.NewLine + "\t" + repository, config);
 			Assert.Contains("LocationOfRoboCopyEXE =", config);
+		}
+
+		[Fact]
+		public void AJobRunsAllItsTasksBeforeTheProgramReturns()
+		{
+			TestSettings.UseNewRepository();
+			string root = TestSettings.NewSourceFolder();
+			JobManager manager = new JobManager();
+			manager.AddNewJob("Backup");
+			manager.AddNewTask(new SaveNewTaskInfo(1, "One", Path.Combine(root, "source"), Path.Combine(root, "one"), "/NP", 100));
+			manager.AddNewTask(new SaveNewTaskInfo(1, "Two", Path.Combine(root, "source"), Path.Combine(root, "two"), "/NP", 100));
+
+			Run("1");
+
+			Assert.True(File.Exists(Path.Combine(root, "one", "a.txt")));
+			Assert.True(File.Exists(Path.Combine(root, "two", "a.txt")));
+		}
+
+		[Fact]
+		public void AnErrorRunningAJobIsPrintedAndTheProgramReturns()
+		{
+			TestSettings.UseNewRepository();
+			TestSettings.Set(TaskExecutorMSRoboCopy.AppSettingKeys.LocationOfRoboCopyEXE, "/no/such/robocopy");
+			JobManager manager = new JobManager();
+			manager.AddNewJob("Backup");
+			manager.AddNewTask(new SaveNewTaskInfo(1, "One", "/a", "/b", "/NP", 100));
+
+			Assert.Contains("'/no/such/robocopy'", Run("1"));
 		}
 
 		/// <summary>

@@ -30,7 +30,8 @@ namespace Morphological.RoboMojo.Tests
 		}
 
 		/// <summary>
-		/// Configures the program's providers over a new, empty repository in a temporary folder.
+		/// Configures the program's providers over a new, empty repository in a temporary folder,
+		/// with stubs/robocopy as the robocopy program.
 		/// </summary>
 		/// <returns>the repository's path</returns>
 		public static string UseNewRepository()
@@ -39,9 +40,22 @@ namespace Morphological.RoboMojo.Tests
 			Set(AppSettingKeys.IJobDataProviderKey, xmlProvider);
 			Set(AppSettingKeys.ITaskDataProviderKey, xmlProvider);
 			Set(AppSettingKeys.ITaskExecutorProvider, "Morphological.RoboMojo.TaskExecutorMSRoboCopy.RoboMojo, Morphological.RoboMojo.TaskExecutorMSRoboCopy");
+			Set(TaskExecutorMSRoboCopy.AppSettingKeys.LocationOfRoboCopyEXE, Path.GetFullPath(Path.Combine(System.AppContext.BaseDirectory, "../../../../stubs/robocopy")));
 			string repository = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Jobs.xml");
 			Set(DataProviderXml.AppSettingKeys.LocationOfRepositoryXml, repository);
 			return repository;
+		}
+
+		/// <summary>
+		/// Makes a temporary folder holding a "source" folder with one file, a.txt.
+		/// </summary>
+		/// <returns>the temporary folder</returns>
+		public static string NewSourceFolder()
+		{
+			string root = Directory.CreateTempSubdirectory().FullName;
+			Directory.CreateDirectory(Path.Combine(root, "source"));
+			File.WriteAllText(Path.Combine(root, "source", "a.txt"), "a");
+			return root;
 		}
 	}
 }

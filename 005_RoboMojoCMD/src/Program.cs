@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Threading;
 using Morphological.RoboMojo.BusinessLogic;
 using Morphological.RoboMojo.Common;
 using Morphological.RoboMojo.Common.Info;
@@ -122,7 +123,14 @@ namespace RoboMojoCMD
         private static void ExecuteJob(int jobId)
         {
             TaskInfoCollection tasksToDo = jobMng.ListTasksForJob(jobId);
+            // ExecuteTasks starts the first task and returns, and each next task starts when the
+            // one before ends: wait for a TaskComplete per task, or for an Error.
+            int tasksLeft = tasksToDo.Count;
+            ManualResetEvent done = new ManualResetEvent(tasksLeft == 0);
+            jobExec.TaskComplete += () => { if (--tasksLeft == 0) done.Set(); };
+            jobExec.Error += errorMessage => { Console.WriteLine(errorMessage); done.Set(); };
             jobExec.ExecuteTasks(tasksToDo);
+            done.WaitOne();
         }
     }
 }
