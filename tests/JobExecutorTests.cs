@@ -55,6 +55,48 @@ namespace Morphological.RoboMojo.Tests
 		}
 
 		[Fact]
+		public void ARobocopyFailureIsAnErrorAndStopsTheJob()
+		{
+			TestSettings.UseNewRepository();
+			string root = TestSettings.NewSourceFolder();
+			JobExecutor executor = new JobExecutor();
+			List<string> errors = new List<string>();
+			int completed = 0;
+			ManualResetEvent failed = new ManualResetEvent(false);
+			executor.Error += error => { errors.Add(error); failed.Set(); };
+			executor.TaskComplete += () => completed++;
+			TaskInfo noSource = new TaskInfo { SourcePath = Path.Combine(root, "none"), TargetPath = Path.Combine(root, "one"), Options = "/NP" };
+
+			Assert.False(executor.ExecuteTask(noSource));
+			Assert.Equal("Unable to execute task.", errors[0]);
+
+			failed.Reset();
+			executor.ExecuteTasks(new TaskInfoCollection { noSource, new TaskInfo { SourcePath = Path.Combine(root, "source"), TargetPath = Path.Combine(root, "two"), Options = "/NP" } });
+			Assert.True(failed.WaitOne(TimeSpan.FromSeconds(30)));
+			Assert.Equal("Robocopy failed with exit code 16.", errors[1]);
+			Assert.Equal(0, completed);
+			Assert.False(Directory.Exists(Path.Combine(root, "two")));
+		}
+
+		[Fact]
+		public void AFollowingTaskThatCannotStartIsAnError()
+		{
+			TestSettings.UseNewRepository();
+			string root = TestSettings.NewSourceFolder();
+			JobExecutor executor = new JobExecutor();
+			ManualResetEvent failed = new ManualResetEvent(false);
+			executor.Error += error => failed.Set();
+
+			executor.ExecuteTasks(new TaskInfoCollection
+			{
+				new TaskInfo { SourcePath = Path.Combine(root, "source"), TargetPath = Path.Combine(root, "one"), Options = "/NP" },
+				new TaskInfo { SourcePath = Path.Combine(root, "source"), Options = "/NP" }
+			});
+
+			Assert.True(failed.WaitOne(TimeSpan.FromSeconds(30)));
+		}
+
+		[Fact]
 		public void OptionsHoldTheHeaderAndTheRobocopyOptionsText()
 		{
 			TestSettings.UseNewRepository();

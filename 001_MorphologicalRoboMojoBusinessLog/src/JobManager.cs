@@ -152,12 +152,13 @@ namespace Morphological.RoboMojo.BusinessLogic
 		/// </summary>
 		public void BackupNowIfNeeded()
 		{
-			// The flag is never reset, so once any change is made every later call backs up again.
+			// The flag is reset after each backup, so a later call backs up only after a new change.
 			if (this.dataHasChanged)
 			{
 				// Only the job store is backed up; task changes also set the flag but go through
 				// this same job provider call.
 				this.jobDataProvider.BackUpRepository();
+				this.dataHasChanged = false;
 			}
 		}
 	}

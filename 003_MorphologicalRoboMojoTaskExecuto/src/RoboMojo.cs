@@ -167,11 +167,10 @@ namespace Morphological.RoboMojo.TaskExecutorMSRoboCopy
 					p.StartInfo.UseShellExecute = true;
 
 					p.Start();
-					// Blocks until robocopy ends. The result is true whatever exit code robocopy
-					// returns; only a failure to start or run ends up in the catch.
+					// Blocks until robocopy ends. Exit codes of 8 and above are robocopy's failures.
 					p.WaitForExit();
+					return p.ExitCode < 8;
 				}
-				return true;
 				
 			}
 			catch (Exception ex)
@@ -227,7 +226,7 @@ namespace Morphological.RoboMojo.TaskExecutorMSRoboCopy
 			{
                 // If new Process() itself threw, pAsync still holds the previous, already disposed
                 // process, or null on the first task.
-                pAsync.Dispose();
+                pAsync?.Dispose();
 
 				// We rethrow the error as we want to kill the task queue.
 				throw ex;
@@ -243,7 +242,18 @@ namespace Morphological.RoboMojo.TaskExecutorMSRoboCopy
 		{
             // Disposed before the next task replaces pAsync, so each process is released exactly
             // once.
+            int exitCode = pAsync.ExitCode;
             pAsync.Dispose();
+
+			// A robocopy failure (exit code 8 or above) stops the queue, as an error starting a task does.
+			if (exitCode >= 8)
+			{
+				if (onError != null)
+				{
+					onError(string.Format("Robocopy failed with exit code {0}.", exitCode));
+				}
+				return;
+			}
 
 			// Notify anybody that the following task has finished.
 			if (onTaskComplete != null)
@@ -256,8 +266,19 @@ namespace Morphological.RoboMojo.TaskExecutorMSRoboCopy
 			// If we still have tasks to execute run the next one...
 			if (innerTaskList.Count > 0)
 			{
-				// An exception here propagates out of the Exited handler and stops the queue.
-				this.ExecuteTaskAsync(this.innerTaskList[0]);
+				// An exception here stops the queue; it is reported through the error event, as
+				// nothing above the Exited handler could catch it.
+				try
+				{
+					this.ExecuteTaskAsync(this.innerTaskList[0]);
+				}
+				catch (Exception ex)
+				{
+					if (onError != null)
+					{
+						onError(ExceptionHelper.ExceptionAsString(ex));
+					}
+				}
 			}
 		}
 		
@@ -321,7 +342,7 @@ namespace Morphological.RoboMojo.TaskExecutorMSRoboCopy
                 
                 // A missing resource gives a null stream, and the constructor then throws; the
                 // catch returns only the error text and drops the header built above.
-                StreamReader reader = new StreamReader(stream);
+                using StreamReader reader = new StreamReader(stream);
                 help.AppendFormat("{1}{0}", Environment.NewLine, reader.ReadToEnd());
 			}
 			catch (Exception ex)
