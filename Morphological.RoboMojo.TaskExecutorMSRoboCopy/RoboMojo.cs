@@ -334,11 +334,8 @@ namespace Morphological.RoboMojo.TaskExecutorMSRoboCopy
             help.AppendFormat("{0}================================================================{0}{0}",Environment.NewLine);
 			try
 			{
-                // Get the execeuting assembly.
-                Assembly _assembly = Assembly.GetExecutingAssembly();
-                
                 // Get an instance of the txt file with fall back options..
-                Stream stream = _assembly.GetManifestResourceStream("Morphological.RoboMojo.TaskExecutorMSRoboCopy.Robocopy Options.txt");
+                Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Morphological.RoboMojo.TaskExecutorMSRoboCopy.Robocopy Options.txt");
                 
                 // A missing resource gives a null stream, and the constructor then throws; the
                 // catch returns only the error text and drops the header built above.

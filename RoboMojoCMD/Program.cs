@@ -40,12 +40,10 @@ namespace RoboMojoCMD
             }
 
             int jobId = 0;
-            bool test = false;
             // Numeric check runs before the switch, so any integer first argument, including zero
             // or negative values, is treated as a job id. Only args[0] is read; later arguments
             // are ignored.
-            test = int.TryParse(args[0], out jobId);
-            if (test)
+            if (int.TryParse(args[0], out jobId))
             {
                 ExecuteJob(jobId);
                 return;
